@@ -9,7 +9,8 @@ internal class Module
     /// </summary>
     public static int WinMain(System.IntPtr hInstance, System.IntPtr hPrevInstance, string lpCmdLine, int nCmdShow)
     {
-        System.Threading.Thread.CurrentThread.ApartmentState = System.Threading.ApartmentState.STA;
+        if (System.Threading.Thread.CurrentThread.ApartmentState != System.Threading.ApartmentState.STA)
+            System.Threading.Thread.CurrentThread.ApartmentState = System.Threading.ApartmentState.STA;
         // Blocks until the form closes, then always returns 0 whatever the dialog did.
         System.Windows.Forms.Application.Run((System.Windows.Forms.Form)new DVXReg.Form1());
         return 0;
@@ -131,6 +132,18 @@ namespace DVXReg
             Name = "Form1";
             Text = "Brightline DVX";
             ResumeLayout(false);
+        }
+
+        private void button1_Click(object sender, System.EventArgs e)
+        {
+            if (SerialNo.Text.Length == 0)
+            {
+                System.Windows.Forms.MessageBox.Show(this, "Please enter the DVX serial number.", Text);
+                return;
+            }
+            using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\DVXReg"))
+                key.SetValue("SerialNo", SerialNo.Text);
+            Close();
         }
     }
 }
