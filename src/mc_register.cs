@@ -12,7 +12,7 @@ internal class Module
         if (System.Threading.Thread.CurrentThread.ApartmentState != System.Threading.ApartmentState.STA)
             System.Threading.Thread.CurrentThread.ApartmentState = System.Threading.ApartmentState.STA;
         // Blocks until the form closes, then always returns 0 whatever the dialog did.
-        System.Windows.Forms.Application.Run((System.Windows.Forms.Form)new DVXReg.Form1());
+        System.Windows.Forms.Application.Run(new DVXReg.Form1());
         return 0;
     }
 }
