@@ -36,7 +36,7 @@ namespace DVXReg
         public Form1()
             => InitializeComponent();
 
-        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
                 components.Dispose();
