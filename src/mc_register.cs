@@ -78,9 +78,7 @@ namespace DVXReg
             label1.TabIndex = 1;
             label1.Text = "Enter DVX Serial Number";
             label1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            var color = System.Drawing.SystemColors.ControlLight;
-            var backColor = color;
-            button1.BackColor = backColor;
+            button1.BackColor = System.Drawing.SystemColors.ControlLight;
             button1.Font = new System.Drawing.Font("Microsoft Sans Serif", 12f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
             var location3 = default(System.Drawing.Point);
             location3 = new System.Drawing.Point(78, 200);
@@ -115,9 +113,7 @@ namespace DVXReg
             var size6 = default(System.Drawing.Size);
             size6 = new System.Drawing.Size(5, 13);
             AutoScaleBaseSize = size6;
-            var window = System.Drawing.SystemColors.Window;
-            var backColor2 = window;
-            BackColor = backColor2;
+            BackColor = System.Drawing.SystemColors.Window;
             var clientSize = default(System.Drawing.Size);
             clientSize = new System.Drawing.Size(288, 266);
             ClientSize = clientSize;
